@@ -106,14 +106,17 @@ namespace ShortenMobile.Handler
             string address = text.Trim();
             bool prefixed = address.StartsWith(_httpPrefix, StringComparison.OrdinalIgnoreCase)
                 || address.StartsWith("https://", StringComparison.OrdinalIgnoreCase);
-            if (!prefixed && IgnoreHttpPrefix)
+            if (!prefixed)
+            {
+                if (!IgnoreHttpPrefix)
+                    return null;
                 address = _httpPrefix + address;
+            }
 
+            // Without its own prefix, text counts only when its host has a dot, as in a domain.
             Uri uri;
-            if ((prefixed || IgnoreHttpPrefix) && Uri.TryCreate(address, UriKind.Absolute, out uri)
-                && (prefixed || uri.Host.Contains(".")))
-                return address;
-            return null;
+            return Uri.TryCreate(address, UriKind.Absolute, out uri) && (prefixed || uri.Host.Contains("."))
+                ? address : null;
         }
 
         #endregion
