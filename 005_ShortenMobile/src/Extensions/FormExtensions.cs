@@ -20,7 +20,7 @@ namespace ShortenMobile.Extensions
         }
 
         /// <summary>
-        /// Minimizes the form and hides it from taskmanager.
+        /// Minimizes the form and, if asked, hides it from taskmanager.
         /// </summary>
         /// <param name="form">The form to minimize.</param>
         public static void Minimize(this Form form, bool hideFromTaskmanager)
@@ -28,7 +28,10 @@ namespace ShortenMobile.Extensions
             Minimize(form);
             // The empty title keeps the form out of the task manager list. MainForm puts the title
             // back when the form is activated.
-            form.Text = string.Empty;
+            if (hideFromTaskmanager)
+            {
+                form.Text = string.Empty;
+            }
         }
     }
 }

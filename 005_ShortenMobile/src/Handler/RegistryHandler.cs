@@ -113,7 +113,7 @@ namespace ShortenMobile.Handler
             var key = OpenOrCreateKey(keyName, true);
             if (key != null)
             {
-                key.DeleteValue(name);
+                key.DeleteValue(name, false);
             }
             key.Close();
         }
