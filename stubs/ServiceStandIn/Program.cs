@@ -79,9 +79,10 @@ namespace ServiceStandIn
                 }
             }
 
+            // Mono's client reads Proxy-Connection from a proxy's reply, so both say close.
             byte[] content = Encoding.UTF8.GetBytes(body);
             byte[] head = Encoding.ASCII.GetBytes(string.Format(
-                "HTTP/1.1 {0} {1}\r\nContent-Type: {2}; charset=utf-8\r\nContent-Length: {3}\r\nConnection: close\r\n\r\n",
+                "HTTP/1.1 {0} {1}\r\nContent-Type: {2}; charset=utf-8\r\nContent-Length: {3}\r\nConnection: close\r\nProxy-Connection: close\r\n\r\n",
                 status, status == 200 ? "OK" : status == 400 ? "Bad Request" : "Not Found", contentType, content.Length));
             stream.Write(head, 0, head.Length);
             stream.Write(content, 0, content.Length);
