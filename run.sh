@@ -21,5 +21,5 @@ if [ "$mode" = test ]; then
     MONO_REGISTRY_PATH=$(mktemp -d) mono "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe" \
         tests/bin/Debug/net48/ShortenMobile.Tests.dll -noshadow
 else
-    mono 005_ShortenMobile/bin/Debug/net48/ShortenMobile.exe "$@"
+    mono ShortenMobile/bin/Debug/net48/ShortenMobile.exe "$@"
 fi
