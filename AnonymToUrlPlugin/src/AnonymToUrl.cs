@@ -8,8 +8,6 @@ namespace AnonymToUrlPlugin
     {
         #region IShortenUrl members
 
-#pragma warning disable 0067
-
         public string Name
         {
             get { return "Anonym.to"; }

@@ -309,28 +309,28 @@ namespace ShortenMobile
             if (_localSettingsLoaded)
             {
                 // Same toggle rule as Enabled, with the same default of 1.
-                int enabledValue = RegistryHandler.GetSettingsEntry("AskBeforeShorten", 1);
-                if (enabledValue == 0)
+                int askBeforeShortenValue = RegistryHandler.GetSettingsEntry("AskBeforeShorten", 1);
+                if (askBeforeShortenValue == 0)
                 { RegistryHandler.CreateSettingsEntry("AskBeforeShorten", "1"); }
                 else
                 { RegistryHandler.CreateSettingsEntry("AskBeforeShorten", "0"); }
             }
         }
 
-        private void chkIgnoreHttpPrefix_StatusChanged(object Sender, ManilaOnOffSwitch.Status Status)
+        private void chkIgnoreHttpPrefix_StatusChanged(object Sender, ManilaOnOffSwitch.Status status)
         {
             if (_localSettingsLoaded)
             {
                 // The default 0 matches the default used in LoadSettings.
-                int enabledValue = RegistryHandler.GetSettingsEntry("IgnoreHttpPrefix", 0);
+                int ignoreHttpPrefixValue = RegistryHandler.GetSettingsEntry("IgnoreHttpPrefix", 0);
 
-                if (enabledValue == 0)
+                if (ignoreHttpPrefixValue == 0)
                 { RegistryHandler.CreateSettingsEntry("IgnoreHttpPrefix", "1"); }
                 else
                 { RegistryHandler.CreateSettingsEntry("IgnoreHttpPrefix", "0"); }
 
                 // Unlike the stored value, the watcher follows the reported status directly.
-                ClipboardWatcher.Current.IgnoreHttpPrefix = Status  == ManilaOnOffSwitch.Status.On;
+                ClipboardWatcher.Current.IgnoreHttpPrefix = status == ManilaOnOffSwitch.Status.On;
             }
         }
 

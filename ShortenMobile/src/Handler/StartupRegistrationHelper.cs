@@ -32,7 +32,7 @@ namespace ShortenMobile.Handler
             // The executable path is quoted so that a path with spaces stays one argument in front
             // of "-hidden".
             _targetName = string.Format("\"{0}\" -hidden", Path.Combine(ApplicationHelper.GetApplicationPath(),
-                ApplicationHelper.GetApplicationName()), " -hidden"); 
+                ApplicationHelper.GetApplicationName()));
         }
 
         #endregion

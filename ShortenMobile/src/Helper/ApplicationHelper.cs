@@ -16,8 +16,7 @@ namespace ShortenMobile.Helper
         public static string GetApplicationName()
         {
             // Name holds only the module's file name with its extension, without any folder.
-            string path = Assembly.GetExecutingAssembly().ManifestModule.Name;
-            return path;
+            return Assembly.GetExecutingAssembly().ManifestModule.Name;
         }
     }
 }
